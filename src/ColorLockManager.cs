@@ -105,6 +105,20 @@ public class ColorLockManager : MonoBehaviour
         saveThisPrefs = playerPerfString;
     }
 
+    /// <summary>
+    /// The dialog's watch button: shows a rewarded ad, and only one watched to its end unlocks the item.
+    /// </summary>
+    public void watchAd()
+    {
+        ShowOptions options = new ShowOptions();
+        options.resultCallback = result =>
+        {
+            if (result == ShowResult.Finished)
+                unlockColorAndVinal();
+        };
+        Advertisement.Show("rewardedVideo", options);
+    }
+
     public void hideWatchAd()
     {
         watchAdDailog.SetActive(false);
