@@ -3,7 +3,7 @@ using UnityEngine;
 public class VinalManager : MonoBehaviour {
 
 	public static int SELECTED_VINAL = 0;
-	public static Color SELECTED_COLOR;
+	public static Color SELECTED_COLOR = Color.gray;
 	public Material CarBodyMateril;
 
 
@@ -11,8 +11,8 @@ public class VinalManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Resets the shared body material to gray each time this object starts.
-		CarBodyMateril.color= Color.gray;
+		// Paints the shared body material in the colour chosen in the garage, gray while none was chosen.
+		CarBodyMateril.color= SELECTED_COLOR;
 		applyVinals (SELECTED_VINAL);
 	}
 
