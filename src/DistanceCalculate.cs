@@ -16,7 +16,7 @@ public class DistanceCalculate : MonoBehaviour
     public GameObject[] Level9;
     public GameObject[] Level10;
     /// <summary>
-    /// These counters are static, so they survive scene reloads. Nothing in this class resets them.
+    /// These counters are static, so they survive scene reloads; Start resets them each time the level starts.
     /// </summary>
     static int CountForLevel3 = 0;
     static int CountForLevel5 = 0;
@@ -30,6 +30,7 @@ public class DistanceCalculate : MonoBehaviour
     void Start()
     {
         mGameManager = FindObjectOfType<GameManager>();
+        CountForLevel3 = CountForLevel5 = CountForLevel8 = CountForLevel9 = CountForLevel10 = 0;
         // currentLevel counts from 0, so 5 is the sixth level. It has no goal, so Update skips it
         // and the text stays as a placeholder.
         if(PlayerPositionManager.currentLevel == 5)
