@@ -27,6 +27,8 @@ public class TimeManager : MonoBehaviour {
 	}
 
 	void Update () {
+		if (isTimerStoped)
+			return;
 		startTime -= Time.deltaTime;
 		float minutes = Mathf.Floor(startTime / 60);
 		// Example: 125.4 s left gives minutes 2 and seconds 5.4, shown as 02:05.
@@ -37,9 +39,10 @@ public class TimeManager : MonoBehaviour {
 		 else
 		timeText.text= "0" + minutes.ToString() + ":" + fraction.ToString();
 
-		// Once startTime passes zero, Floor gives -1 minutes and the remainder turns negative, so
-		// this holds from then on.
+		// Once startTime passes zero, Floor gives -1 minutes and the remainder turns negative; the
+		// timer then stops, so the level fails once.
 		if (minutes < 0 && seconds <0.1f) {
+			isTimerStoped = true;
 			timeText.text = "00:00";
 			mGameManager.levelFailed ();
 		}
