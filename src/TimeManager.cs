@@ -33,7 +33,7 @@ public class TimeManager : MonoBehaviour {
 		float minutes = Mathf.Floor(startTime / 60);
 		// Example: 125.4 s left gives minutes 2 and seconds 5.4, shown as 02:05.
 		float seconds = startTime % 60;
-		float fraction = Mathf.Round(seconds*1);
+		float fraction = Mathf.Floor(seconds*1);
 		if (seconds <10) 
 			timeText.text= "0" + minutes.ToString() + ":0" + fraction.ToString();
 		 else
