@@ -19,14 +19,8 @@ public class DestinationManager : MonoBehaviour
 
     }
 
+	// The distance readout is DistanceCalculate's, to the current goal ("xxxx" on level 5).
 	void Update () {
-
-            for (int i=0; i< 10; i++) {
-				finish_Distance = mObject.levelItems[i].transform.position.x - mObject.playerHolder.transform.position.x;
-				finish_Distance = Mathf.Abs(finish_Distance);
-				mGameManager.distance_Remaining.text = Mathf.Round(finish_Distance).ToString()+" m";
-			}
-			
 		}
 
 	/// <summary>
