@@ -27,7 +27,7 @@ garage.ChangeColorNow(1);
 garage.showVinals();
 PressLock(5, "vinalOne", watch: true);
 garage.applyVinals(1);
-Show("garage, car painted " + Scenes.CarBody.color + ", decal " + garage.vinals.Single(v => v.activeSelf).name);
+Show("garage, car painted " + Scenes.CarBody.color + ", " + garage.vinals.Single(v => v.activeSelf).name);
 
 Open("levelSelection");
 var selection = Object.FindObjectOfType<LevelLockManager>();
