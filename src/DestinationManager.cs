@@ -6,7 +6,7 @@ public class DestinationManager : MonoBehaviour
     private GameManager mGameManager;
     private GameObject finalFinish;
     public string Tag;
-    private PlayerPositionManager mObject;
+    private PlayerPositionManager mPlayerPositionManager;
     private NextDestination mNextDestination;
     private float finish_Distance;
 
@@ -14,7 +14,7 @@ public class DestinationManager : MonoBehaviour
     {
 
         mGameManager = FindObjectOfType<GameManager>();
-        mObject = FindObjectOfType<PlayerPositionManager>();
+        mPlayerPositionManager = FindObjectOfType<PlayerPositionManager>();
         mNextDestination = FindObjectOfType<NextDestination>();
 
     }
