@@ -33,11 +33,11 @@ public class TimeManager : MonoBehaviour {
 		float minutes = Mathf.Floor(startTime / 60);
 		// Example: 125.4 s left gives minutes 2 and seconds 5.4, shown as 02:05.
 		float seconds = startTime % 60;
-		float fraction = Mathf.Floor(seconds*1);
+		float wholeSeconds = Mathf.Floor(seconds);
 		if (seconds <10) 
-			timeText.text= "0" + minutes.ToString() + ":0" + fraction.ToString();
+			timeText.text= "0" + minutes.ToString() + ":0" + wholeSeconds.ToString();
 		 else
-		timeText.text= "0" + minutes.ToString() + ":" + fraction.ToString();
+		timeText.text= "0" + minutes.ToString() + ":" + wholeSeconds.ToString();
 
 		// Once startTime passes zero, Floor gives -1 minutes and the remainder turns negative; the
 		// timer then stops, so the level fails once.
