@@ -15,17 +15,14 @@ public class FlyCam : MonoBehaviour {
 		if(WaypointCam.waypoints.Length > 0){
 			// The target in the camera's local space; its length is the distance checked against
 			// magnitudeMax to decide arrival.
-			Vector3 relativePos1 = transform.InverseTransformPoint(new Vector3 (WaypointCam.waypoints[currentWaypoint].position.x,
-				                                                                   WaypointCam.waypoints[currentWaypoint].position.y,
-				                                                                    WaypointCam.waypoints[currentWaypoint].position.z));
-			Vector3 pos = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x,WaypointCam.waypoints[currentWaypoint].position.y,WaypointCam.waypoints[currentWaypoint].position.z );
-			Quaternion rotation = Quaternion.LookRotation(pos - transform.position);
+			Vector3 relativePos = transform.InverseTransformPoint(WaypointCam.waypoints[currentWaypoint].position);
+			Quaternion rotation = Quaternion.LookRotation(WaypointCam.waypoints[currentWaypoint].position - transform.position);
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * rotateSpeed);
 			Vector3 forward = transform.TransformDirection(Vector3.forward);
 			// Moves along the current facing, not straight at the target, so the path curves while
 			// the slerp is still turning.
 			transform.position += forward * moveSpeed * Time.deltaTime;
-			if(relativePos1.magnitude < magnitudeMax)
+			if(relativePos.magnitude < magnitudeMax)
 			{
 		        currentWaypoint++;
 
