@@ -7,7 +7,7 @@ public class WaypointCam : MonoBehaviour {
     /// object's own Transform, so that is waypoint 0.
     /// </summary>
     public static Transform[] waypoints;
-    public Color WaypointsColor = new Color(1F, 0F, 0F, 1F);
+    public Color WaypointsColor = Color.red;
     public bool draw = true;
 
     void Awake()

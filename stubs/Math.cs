@@ -34,6 +34,7 @@ namespace UnityEngine
     public record struct Color(float r, float g, float b, float a)
     {
         public static readonly Color gray = new Color(0.5f, 0.5f, 0.5f, 1f);
+        public static readonly Color red = new Color(1f, 0f, 0f, 1f);
         public override string ToString() => "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
     }
 
