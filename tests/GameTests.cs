@@ -11,14 +11,14 @@ using Object = UnityEngine.Object;
 // The scripts share global state (the store, timeScale, statics), so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of ../shared/jobs.md, played on the example's scenes, each from a clean store.</summary>
-public class JobsTests
+/// <summary>Each part of the game, played on the example's scenes, each from a clean store.</summary>
+public class GameTests
 {
-    static JobsTests() => Scenes.Register();
+    static GameTests() => Scenes.Register();
 
     readonly StringWriter log = new StringWriter();
 
-    public JobsTests()
+    public GameTests()
     {
         File.Delete(PlayerPrefs.path);
         Time.timeScale = 1;
